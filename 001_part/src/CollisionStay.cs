@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class CollisionStay : MonoBehaviour {
+    public CollisionStay() {
+    }
+
+    public virtual void Update() {
+        bool a = true;
+        // Beep starts only once contact has lasted at least one second since the latest collision
+        // entry.
+        if (!((Time.time - StartTime) < 1) && CollidCheck == a && !beep.isPlaying) beep.Play();
+    }
+
+    public virtual void OnCollisionEnter() {
+        CollidCheck = true;
+        StartTime = Time.time;
+    }
+
+    public virtual void OnCollisionExit() => CollidCheck = false;
+
+    public virtual void Main() {
+    }
+}

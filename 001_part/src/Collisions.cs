@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class Collisions : MonoBehaviour {
+    public Collisions() {
+    }
+
+    public virtual void Start() {
+    }
+
+    public virtual void Update() {
+    }
+
+    /// <summary>
+    /// Plays the crash sound on every new contact, whatever the collider.
+    /// </summary>
+    public virtual void OnCollisionEnter() => Crash.Play();
+
+    public virtual void Main() {
+    }
+}

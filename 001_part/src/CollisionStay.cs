@@ -3,6 +3,10 @@ using UnityEngine;
 
 [Serializable]
 public partial class CollisionStay : MonoBehaviour {
+    public AudioSource beep;
+    public bool CollidCheck;
+    public float StartTime;
+
     public CollisionStay() {
     }
 

@@ -3,6 +3,8 @@ using UnityEngine;
 
 [Serializable]
 public partial class Collisions : MonoBehaviour {
+    public AudioSource Crash;
+
     public Collisions() {
     }
 

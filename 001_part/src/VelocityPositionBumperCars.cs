@@ -3,6 +3,15 @@ using UnityEngine;
 
 [Serializable]
 public partial class VelocityPositionBumperCars : MonoBehaviour {
+    public GameObject car;
+    public AudioSource audioFile;
+    public AudioSource Train;
+    public AudioSource Cheers;
+    public Vector3 FirstPosition;
+    public float speed;
+    public float delayTime;
+    public bool CheersStop;
+
     public VelocityPositionBumperCars() {
     }
 

@@ -3,6 +3,8 @@ using UnityEngine;
 
 [Serializable]
 public partial class WheelRotation : MonoBehaviour {
+    public Transform target;
+
     public WheelRotation() {
     }
 

@@ -87,6 +87,8 @@ public class ParkTests
 	public void CarSpeedSetsTheSoundsAndTheParkClosesWithCheers()
 	{
 		string output = Run("wait 1", "click LoadRide1", "drive 3 4 0", "wait 0.2", "wait 0.2", "wait 75.46", "wait 0.2", "wait 1.8", "wait 0.2");
+		Assert.Contains("1.04 speed 0.5 volume 0.016666668 pitch 0.5 ", output);
+		Assert.Contains("1.44 speed 0 volume 0 pitch 0 ", output);
 		Assert.Matches("76.90 .*\ncheers plays\n77.10 ", output);
 		Assert.Matches("78.90 .*\ntrain stops\n79.10 ", output);
 	}

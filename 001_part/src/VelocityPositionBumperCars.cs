@@ -35,7 +35,10 @@ public partial class VelocityPositionBumperCars : MonoBehaviour {
         if (!(Time.time < 77) && !Cheers.isPlaying) Cheers.Play();
     }
 
-    public virtual WaitForSeconds CalculateLastPos() => new WaitForSeconds(0.2f);
+    public virtual WaitForSeconds CalculateLastPos() {
+        FirstPosition = this.car.transform.position;
+        return new WaitForSeconds(0.2f);
+    }
 
     public virtual void Main() {
     }

@@ -6,7 +6,7 @@ public class SampleNavMesh : MonoBehaviour
 	private NavMeshAgent Agent;
 	private void Start()
 	{
-		Agent = this.GetComponent<NavMeshAgent>() as NavMeshAgent;
+		Agent = this.GetComponent<NavMeshAgent>();
 	}
 	private void Update()
 	{

@@ -9,10 +9,8 @@ public partial class WheelRotation : MonoBehaviour {
     }
 
     public virtual void Update() {
-        Vector3 a = target.rotation.eulerAngles;
         // Wheel turns about its local z, opposite to the target's yaw.
-        Quaternion b = Quaternion.Euler(0f, 0f, a.y * -1);
-        this.transform.localRotation = b;
+        this.transform.localRotation = Quaternion.Euler(0f, 0f, -target.rotation.eulerAngles.y);
     }
 
     public virtual void Main() {

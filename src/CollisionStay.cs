@@ -13,7 +13,7 @@ public partial class CollisionStay : MonoBehaviour {
     public virtual void Update() {
         // Beep starts only once contact has lasted at least one second since the latest collision
         // entry.
-        if (!((Time.time - StartTime) < 1) && CollidCheck && !beep.isPlaying) beep.Play();
+        if (Time.time - StartTime >= 1 && CollidCheck && !beep.isPlaying) beep.Play();
     }
 
     public virtual void OnCollisionEnter() {

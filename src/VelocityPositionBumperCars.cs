@@ -18,7 +18,7 @@ public partial class VelocityPositionBumperCars : MonoBehaviour {
     public virtual void Update() {
         // Speed and volume update at most every 0.2 seconds; Train pitch reuses the last speed
         // between updates.
-        if (!(Time.time <= delayTime)) {
+        if (Time.time > delayTime) {
             delayTime = Time.time + 0.2f;
             speed = (this.car.transform.position - FirstPosition).magnitude / 500 / Time.deltaTime;
             this.CalculateLastPos();
@@ -27,12 +27,12 @@ public partial class VelocityPositionBumperCars : MonoBehaviour {
         }
 
         Train.pitch = speed;
-        if (!(Time.time < 79) && Train.isPlaying && !CheersStop) {
+        if (Time.time >= 79 && Train.isPlaying && !CheersStop) {
             CheersStop = true;
             Train.Stop();
         }
 
-        if (!(Time.time < 77) && !Cheers.isPlaying) Cheers.Play();
+        if (Time.time >= 77 && !Cheers.isPlaying) Cheers.Play();
     }
 
     public virtual WaitForSeconds CalculateLastPos() {

@@ -7,9 +7,6 @@ public partial class CollisionStay : MonoBehaviour {
     public bool CollidCheck;
     public float StartTime;
 
-    public CollisionStay() {
-    }
-
     public virtual void Update() {
         // Beep starts only once contact has lasted at least one second since the latest collision
         // entry.
@@ -22,7 +19,4 @@ public partial class CollisionStay : MonoBehaviour {
     }
 
     public virtual void OnCollisionExit() => CollidCheck = false;
-
-    public virtual void Main() {
-    }
 }

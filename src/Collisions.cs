@@ -5,9 +5,6 @@ using UnityEngine;
 public partial class Collisions : MonoBehaviour {
     public AudioSource Crash;
 
-    public Collisions() {
-    }
-
     public virtual void Start() {
     }
 
@@ -18,7 +15,4 @@ public partial class Collisions : MonoBehaviour {
     /// Plays the crash sound on every new contact, whatever the collider.
     /// </summary>
     public virtual void OnCollisionEnter() => Crash.Play();
-
-    public virtual void Main() {
-    }
 }

@@ -12,9 +12,6 @@ public partial class VelocityPositionBumperCars : MonoBehaviour {
     public float delayTime;
     public bool CheersStop;
 
-    public VelocityPositionBumperCars() {
-    }
-
     public virtual void Update() {
         // Speed and volume update at most every 0.2 seconds; Train pitch reuses the last speed
         // between updates.
@@ -38,8 +35,5 @@ public partial class VelocityPositionBumperCars : MonoBehaviour {
     public virtual WaitForSeconds CalculateLastPos() {
         FirstPosition = this.car.transform.position;
         return new WaitForSeconds(0.2f);
-    }
-
-    public virtual void Main() {
     }
 }

@@ -5,14 +5,8 @@ using UnityEngine;
 public partial class WheelRotation : MonoBehaviour {
     public Transform target;
 
-    public WheelRotation() {
-    }
-
     public virtual void Update() {
         // Wheel turns about its local z, opposite to the target's yaw.
         this.transform.localRotation = Quaternion.Euler(0f, 0f, -target.rotation.eulerAngles.y);
-    }
-
-    public virtual void Main() {
     }
 }

@@ -7,7 +7,6 @@ public static class Park
 {
 	static readonly string[] rides = { "funWheel", "gravitySpin", "rollerCoaster", "tiltNWhirl", "cliffGlider", "teacupSpin", "trippleAxis", "slingShot", "tumblerCoaster", "airplaneSpin", "bumperCars", "theOctopus" };
 	static VRRideManager manager;
-	static GameObject car;
 	static VelocityPositionBumperCars carSound;
 	static Transform wheel;
 	static NavMeshAgent rival;
@@ -40,7 +39,7 @@ public static class Park
 		if (scene == 2)
 		{
 			new GameObject("controls").AddComponent<TouchControls>();
-			car = new GameObject("car");
+			GameObject car = new GameObject("car");
 			car.AddComponent<CollisionStay>().beep = Sound("beep");
 			car.AddComponent<Collisions>().Crash = Sound("crash");
 			carSound = car.AddComponent<VelocityPositionBumperCars>();
@@ -87,14 +86,14 @@ public static class Park
 					manager.SendMessage(words[1]);
 					break;
 				case "drive" when driving && words.Length == 4:
-					car.transform.position = new Vector3(numbers[1], 0, numbers[2]);
-					car.transform.rotation = Quaternion.Euler(0, numbers[3], 0);
+					carSound.car.transform.position = new Vector3(numbers[1], 0, numbers[2]);
+					carSound.car.transform.rotation = Quaternion.Euler(0, numbers[3], 0);
 					break;
 				case "hit" when driving:
-					car.SendMessage("OnCollisionEnter");
+					carSound.car.SendMessage("OnCollisionEnter");
 					break;
 				case "part" when driving:
-					car.SendMessage("OnCollisionExit");
+					carSound.car.SendMessage("OnCollisionExit");
 					break;
 				default:
 					frame = false;
